@@ -1,0 +1,1 @@
+<%@ Application Inherits="TimeZoneGadget.MvcApplication" Language="C#" %>
