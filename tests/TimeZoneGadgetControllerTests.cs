@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
@@ -55,10 +54,10 @@ public class TimeZoneGadgetControllerTests
     }
 
     [Fact]
-    public void GetTimeZoneOfAnUnknownIdThrowsAndSavesNothing()
+    public void GetTimeZoneOfAnUnknownIdListsTheSavedPlacesAndSavesNothing()
     {
-        int saved = Listed(new TimeZoneGadgetController().Index()).Count;
-        Assert.Throws<NullReferenceException>(() => new TimeZoneGadgetController().GetTimeZone("1"));
-        Assert.Equal(saved, Listed(new TimeZoneGadgetController().Index()).Count);
+        var saved = Listed(new TimeZoneGadgetController().Index());
+        Assert.Equal(saved, Listed(new TimeZoneGadgetController().GetTimeZone("1")));
+        Assert.Equal(saved, Listed(new TimeZoneGadgetController().Index()));
     }
 }

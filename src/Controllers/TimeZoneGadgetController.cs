@@ -79,7 +79,11 @@ namespace TimeZoneGadget.Controllers
 
             Location loc = new Location();
             // Each SingleOrDefault call re-runs the query and reloads nothing new, but throws if
-            // the feed holds more than one geoname, and returns null if none.
+            // the feed holds more than one geoname, and returns null if none: then nothing is saved.
+            if (listOfLocation.SingleOrDefault() == null)
+            {
+                return Index();
+            }
             loc.GeonameId = listOfLocation.SingleOrDefault().GeonameId;
             loc.Name = listOfLocation.SingleOrDefault().Name;
             loc.TimeZone = listOfLocation.SingleOrDefault().TimeZone;
