@@ -37,10 +37,9 @@ namespace TimeZoneGadget.Controllers
             {
                 store.Delete(r);
             }
-            List<Location> nullList = new List<Location>();
             // Returns an empty list rather than re-querying, since every saved place was just
             // removed.
-            return View("Index", nullList);
+            return View("Index", new List<Location>());
         }
 
         public ActionResult FindLocation(string location)
